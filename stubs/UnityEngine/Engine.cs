@@ -108,7 +108,9 @@ namespace UnityEngine
 
         internal static void Resume(Routine r)
         {
-            if (!r.owner || !r.owner.gameObject.activeInHierarchy || !r.body.MoveNext()) return;
+            if (!r.owner || !r.owner.gameObject.activeInHierarchy) return;
+            try { if (!r.body.MoveNext()) return; }
+            catch (System.Exception e) { Report(e); return; }
             var wait = r.body.Current as WaitForSeconds;
             r.wakeFrame = frame + 1;
             r.wakeAt = wait == null ? 0 : now + wait.seconds;
@@ -133,8 +135,12 @@ namespace UnityEngine
             {
                 m = found[key] = target.GetType().GetMethod(method, Methods, null, System.Type.EmptyTypes, null);
             }
-            if (m != null) m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+            // As in the engine, a script's exception is reported and the frame goes on.
+            try { if (m != null) m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null); }
+            catch (System.Exception e) { Report(e); }
         }
+
+        static void Report(System.Exception e) { System.Console.WriteLine("exception: " + e); }
 
         /// <summary>Every object active in the hierarchy, roots first in order, each before its children.</summary>
         public static IEnumerable<GameObject> ActiveObjects()
