@@ -125,6 +125,17 @@ public class GamePlayTests : Play
     }
 
     [Fact]
+    public void AtMostFiveZombiesAreAliveAtOnce()
+    {
+        StartMission(9);
+        Player().hitPoints = 1e6f;
+        Run("wait 40");
+        Assert.Equal(5, GameObject.Find("ParentGameonject").transform.childCount);
+        Run("shoot 250", "wait 10");
+        Assert.Equal(5, GameObject.Find("ParentGameonject").transform.childCount);
+    }
+
+    [Fact]
     public void MedicsRefillTheHealthOrOpenTheStore()
     {
         Run("pref MedicsBox 2");
