@@ -234,9 +234,7 @@ public static class Scenes
     // named after the field with a capital first letter.
     static void FillNullFields()
     {
-        var all = new List<GameObject>();
-        foreach (GameObject root in Engine.roots.ToArray()) Collect(root, all);
-        foreach (GameObject go in all)
+        foreach (GameObject go in All())
         {
             foreach (Component c in go.components.ToArray())
             {
@@ -257,6 +255,14 @@ public static class Scenes
                 }
             }
         }
+    }
+
+    /// <summary>Every object of the scene, active or not, each before its children.</summary>
+    public static List<GameObject> All()
+    {
+        var all = new List<GameObject>();
+        foreach (GameObject root in Engine.roots.ToArray()) Collect(root, all);
+        return all;
     }
 
     static void Collect(GameObject go, List<GameObject> all)

@@ -4,14 +4,6 @@ using Xunit;
 
 public class GamePlayTests : Play
 {
-    /// <summary>From the level browser, with the tutorial done, to a mission on the level shown after going back some levels.</summary>
-    string StartMission(int levelsDone = 0, int back = 0)
-    {
-        Run("pref Tutorial 1", "pref Levels " + levelsDone, "load 3", "wait 0.04");
-        for (int i = 0; i < back; i++) Run("tap OnClickPrevious");
-        return Run("tap OnClickSelect", "wait 0.04", "tap OnClickOK");
-    }
-
     static FPSPlayer Player() { return Named<FPSPlayer>("FPS Player"); }
 
     [Fact]
@@ -66,12 +58,9 @@ public class GamePlayTests : Play
     [InlineData(3, 3, 3)]
     public void MissionWinsWhenEveryZombieIsKilled(int levelsDone, int back, int levelsAfter)
     {
-        Run("pref Tutorial 1", "pref Levels " + levelsDone, "load 3", "wait 0.04");
-        for (int i = 0; i < back; i++) Run("tap OnClickPrevious");
-        Run("tap OnClickSelect", "wait 0.04");
+        StartMission(levelsDone, back);
         Assert.Equal("Mission 1", TextOf("MissionNo"));
         Assert.Equal("Locate and Eliminate 2 Zombies and stay alive.", TextOf("MissionDetail"));
-        Run("tap OnClickOK");
         Transform spawned = Named("ParentGameonject").transform;
         Assert.Equal(1, spawned.childCount);
         Assert.Equal(40, Vector3.Distance(spawned.GetChild(0).position, Player().transform.position), 1);

@@ -38,27 +38,16 @@ public abstract class Play : IDisposable
         return output.ToString().Substring(from);
     }
 
-    /// <summary>The object of that name, active or not.</summary>
-    protected static GameObject Named(string name)
+    /// <summary>From the level browser, with the tutorial done, to a mission on the level shown after going back some levels.</summary>
+    protected string StartMission(int levelsDone = 0, int back = 0)
     {
-        foreach (GameObject root in Engine.roots.ToArray())
-        {
-            GameObject found = Named(root, name);
-            if (found) return found;
-        }
-        return null;
+        Run("pref Tutorial 1", "pref Levels " + levelsDone, "load 3", "wait 0.04");
+        for (int i = 0; i < back; i++) Run("tap OnClickPrevious");
+        return Run("tap OnClickSelect", "wait 0.04", "tap OnClickOK");
     }
 
-    static GameObject Named(GameObject go, string name)
-    {
-        if (go.name == name) return go;
-        foreach (Transform child in go.transform.children)
-        {
-            GameObject found = Named(child.gameObject, name);
-            if (found) return found;
-        }
-        return null;
-    }
+    /// <summary>The object of that name, active or not.</summary>
+    protected static GameObject Named(string name) { return Scenes.All().Find(go => go.name == name); }
 
     protected static T Named<T>(string name) where T : Component { return Named(name).GetComponent<T>(); }
 

@@ -14,7 +14,8 @@ public class ZombieTests : Play
     [Fact]
     public void ZombieRunsIsHitFallsCrawlsAndDies()
     {
-        Run("pref Tutorial 1", "load 3", "wait 0.04", "tap OnClickSelect", "wait 0.04", "tap OnClickOK", "wait 0.04");
+        StartMission();
+        Run("wait 0.04");
         ZombieAI zombie = FirstZombie();
         Transform model = zombie.transform.GetChild(0);
         Assert.Equal("walk", Playing(zombie));
@@ -64,7 +65,8 @@ public class ZombieTests : Play
     [Fact]
     public void HeadshotFallsBackAndShowsTheText()
     {
-        Run("pref Tutorial 1", "load 3", "wait 0.04", "tap OnClickSelect", "wait 0.04", "tap OnClickOK", "wait 0.04");
+        StartMission();
+        Run("wait 0.04");
         ZombieAI zombie = FirstZombie();
         Run("shoot 250 head");
         Assert.Equal("fallBack", Playing(zombie));

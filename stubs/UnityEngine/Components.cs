@@ -144,9 +144,8 @@ namespace UnityEngine
                 float missBy = toCentre.sqrMagnitude - along * along;
                 float r = c.radius;
                 if (missBy > r * r) continue;
-                float enter = along - (float)System.Math.Sqrt(r * r - missBy);
-                float exit = along + (float)System.Math.Sqrt(r * r - missBy);
-                if (exit >= 0 && enter <= maxDistance) hits.Add(new RaycastHit { transform = go.transform, collider = c });
+                float half = (float)System.Math.Sqrt(r * r - missBy);
+                if (along + half >= 0 && along - half <= maxDistance) hits.Add(new RaycastHit { transform = go.transform, collider = c });
             }
             return hits.ToArray();
         }
