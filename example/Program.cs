@@ -86,6 +86,7 @@ public static class Program
 
     static string Tap(string method)
     {
+        Engine.StartScripts();
         foreach (GameObject go in Engine.ActiveObjects())
         {
             foreach (Component c in go.components.ToArray())
@@ -103,6 +104,7 @@ public static class Program
 
     static string Shoot(float damage, bool head)
     {
+        Engine.StartScripts();
         GameObject player = GameObject.Find("FPS Player");
         if (!player) return "there is no player here";
         ZombieAI nearest = null;

@@ -30,6 +30,18 @@ public class GamePlayTests : Play
     }
 
     [Fact]
+    public void ATapOrAShotStraightAfterALoadActsOnTheStartedScene()
+    {
+        Run("pref Tutorial 1", "pref Levels 2", "load 3", "tap OnClickPrevious");
+        Assert.Equal("0  0  2", TextOf("Level"));
+        Run("tap OnClickSelect", "tap OnClickOK");
+        Assert.False(Shown("MissionScreen"));
+        Assert.Equal("0/3", TextOf("Kills"));
+        Assert.DoesNotContain("exception", Run("load 7", "shoot 50"));
+        Assert.Equal(150, Named<ZombieAI>("Zombie").hitPoints);
+    }
+
+    [Fact]
     public void TutorialShowsAControlAStepThenStartsAMission()
     {
         Run("load 4", "wait 0.04");

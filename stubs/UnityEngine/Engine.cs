@@ -62,19 +62,7 @@ namespace UnityEngine
             delta = seconds * Time.timeScale;
             now += delta;
             frame++;
-            var scripts = new List<MonoBehaviour>();
-            foreach (GameObject go in ActiveObjects())
-            {
-                foreach (Component c in go.components)
-                {
-                    if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
-                }
-            }
-            foreach (MonoBehaviour s in scripts)
-            {
-                if (!s.started && Live(s)) { s.started = true; Call(s, "Start"); }
-            }
-            foreach (MonoBehaviour s in scripts)
+            foreach (MonoBehaviour s in StartScripts())
             {
                 if (s.started && Live(s)) Call(s, "Update");
             }
@@ -102,6 +90,25 @@ namespace UnityEngine
                 pendingScene = -1;
                 Load(index);
             }
+        }
+
+        /// <summary>The frame's start pass: each active script that has not started gets its Start, with no
+        /// time passing; answers the active scripts. The example runs it before a tap or a shot acts.</summary>
+        public static List<MonoBehaviour> StartScripts()
+        {
+            var scripts = new List<MonoBehaviour>();
+            foreach (GameObject go in ActiveObjects())
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
+                }
+            }
+            foreach (MonoBehaviour s in scripts)
+            {
+                if (!s.started && Live(s)) { s.started = true; Call(s, "Start"); }
+            }
+            return scripts;
         }
 
         static bool Live(MonoBehaviour s) { return s && s.enabled && s.gameObject.activeInHierarchy; }
