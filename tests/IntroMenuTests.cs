@@ -73,7 +73,7 @@ public class IntroMenuTests : Play
     {
         Run("load 1");
         string message = TextOf("Story");
-        Assert.Contains("sound: Story", Run("wait 0.04"));
+        Assert.Contains("sound: TypeSound", Run("wait 0.04"));
         Assert.Equal(message.Substring(0, 1), TextOf("Story"));
         AudioSource typing = Named<AudioSource>("Story");
         Run("wait 0.1");

@@ -49,7 +49,7 @@ public class ZombieTests : Play
         string died = Run("shoot 100");
         Assert.Equal(1, GameConstant.zombiesCount);
         Assert.Equal(1, GameConstant.zombiesToKill);
-        Assert.Contains("sound: Zombie(Clone)", died);
+        Assert.Contains("sound: DieSound", died);
         Assert.Equal(zombie.dieSound, zombie.GetComponent<AudioSource>().clip);
         Assert.Equal("fallToFace", Playing(zombie));
         zombie.ApplyDamage(50, false);
@@ -84,7 +84,7 @@ public class ZombieTests : Play
         Run("load 7", "wait 0.04");
         GameObject survivor = GameObject.Find("Survivor"), player = GameObject.Find("FPS Player");
         Assert.True(survivor.GetComponent<Animator>().bools["run"]);
-        Run("wait 6");
+        Assert.Contains("sound: AttackSound", Run("wait 6"));
         Assert.Equal(2, Vector3.Distance(survivor.transform.position, player.transform.position), 2);
         ZombieAI zombie = GameObject.Find("Step1").transform.GetChild(0).GetComponent<ZombieAI>();
         Assert.StartsWith("attack", Playing(zombie));

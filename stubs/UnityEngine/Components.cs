@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's built-in components and assets that the scripts use: Camera,
-// AudioSource and AudioClip (a sound that plays prints "sound: NAME"), Animation, Animator,
-// NavMeshAgent (moves straight at its destination), Renderer, Material, Texture, Sprite, colliders
-// and ray hits, Debug and Application.
+// AudioSource and AudioClip (a sound that plays prints "sound: NAME", its clip's name or else its
+// object's), Animation, Animator, NavMeshAgent (moves straight at its destination), Renderer,
+// Material, Texture, Sprite, colliders and ray hits, Debug and Application.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,7 +33,7 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = true;
-            System.Console.WriteLine("sound: " + name);
+            System.Console.WriteLine("sound: " + (clip ? clip.name : name));
         }
 
         public void Pause() { isPlaying = false; }
