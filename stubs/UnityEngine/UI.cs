@@ -8,7 +8,11 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        /// <summary>Kept within 0 to 1, as the engine keeps it.</summary>
+        public float fillAmount { get { return fill; } set { fill = value < 0 ? 0 : value > 1 ? 1 : value; } }
+
         public Sprite sprite;
     }
 }
