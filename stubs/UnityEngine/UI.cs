@@ -11,7 +11,7 @@ namespace UnityEngine.UI
         float fill = 1;
 
         /// <summary>Kept within 0 to 1, as the engine keeps it.</summary>
-        public float fillAmount { get { return fill; } set { fill = value < 0 ? 0 : value > 1 ? 1 : value; } }
+        public float fillAmount { get { return fill; } set { fill = System.Math.Clamp(value, 0f, 1f); } }
 
         public Sprite sprite;
     }
