@@ -6,7 +6,6 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool activeSelf_ = true;
         public string tag = "Untagged";
         public int layer;
 
@@ -21,7 +20,7 @@ namespace UnityEngine
             Engine.roots.Add(this);
         }
 
-        public bool activeSelf { get { return activeSelf_; } internal set { activeSelf_ = value; } }
+        public bool activeSelf { get; internal set; } = true;
 
         public bool activeInHierarchy
         {
