@@ -9,7 +9,7 @@ public class RescueMissionChecker : MonoBehaviour
         // Once all its children are gone, this step activates the next sibling and removes itself.
         if (transform.childCount == 0)
         {
-            if (transform.parent.childCount > 1)
+            if (transform.parent.childCount > transform.GetSiblingIndex() + 1)
             {
                 transform.parent.GetChild(transform.GetSiblingIndex() + 1).gameObject.SetActive(true);
             }

@@ -119,6 +119,20 @@ public class ZombieTests : Play
     }
 
     [Fact]
+    public void TheLastStepGoesAloneWhenItsZombiesGoBeforeTheOthers()
+    {
+        Run("load 7", "wait 0.04");
+        Transform step3 = GameObject.Find("Steps").transform.GetChild(2);
+        step3.gameObject.SetActive(true);
+        Run("wait 0.04");
+        step3.GetChild(0).GetComponent<ZombieAI>().ApplyDamage(250, false);
+        Assert.DoesNotContain("exception", Run("wait 4.7"));
+        Assert.False(Named("Step3"));
+        Assert.True(Shown("Step1"));
+        Assert.False(Shown("Step2"));
+    }
+
+    [Fact]
     public void EachModelWearsOneOfItsTextures()
     {
         var worn = new HashSet<string>();
