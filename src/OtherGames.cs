@@ -17,7 +17,11 @@ public class OtherGames : MonoBehaviour
 	public GoogleAnalyticsV4 gA;
 	public GamesData[] otherGamesData;
 
-	private void Awake() { IconActivation(); }
+	private void Awake()
+	{
+		if (PlayerPrefs.GetInt("OtherGames") >= otherGamesData.Length) { PlayerPrefs.SetInt("OtherGames", 0); }
+		IconActivation();
+	}
 
 	public void otherGames()
 	{
