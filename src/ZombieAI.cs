@@ -60,7 +60,7 @@ public class ZombieAI : MonoBehaviour
 		
 		zombie.transform.parent 			= transform;
 		zombie.transform.localPosition 		= new Vector3(0, 0, 0);
-		zombie.transform.localRotation 		= new Quaternion(0, 0, 0, 0);
+		zombie.transform.localRotation 		= Quaternion.identity;
 		zombie.SetActive(true);
 		
 	}
@@ -452,7 +452,7 @@ public class ZombieAI : MonoBehaviour
 				}
 				if(Mathf.Abs(FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().leanAmt) < 0.1f || targetDist < 2)
 				{
-					if(target == FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>())
+					if(target == FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().gameObject)
 					{
 						targetEyeHeight = FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().capsule.height*0.25f;
 						target = target;

@@ -13,12 +13,7 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return local; } set { local = value; } }
 
-        public Quaternion localRotation
-        {
-            get { return localTurn; }
-            // A quaternion of length zero turns nothing.
-            set { localTurn = value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0 ? Quaternion.identity : value; }
-        }
+        public Quaternion localRotation { get { return localTurn; } set { localTurn = value; } }
 
         public Vector3 position
         {
