@@ -56,7 +56,7 @@ public class ZombieAI : MonoBehaviour
 	{
 		// Random.Range with ints excludes the max, so only zombies[0] to zombies[2] are picked,
 		// and the array needs at least three entries.
-		GameObject 		zombie = (GameObject)Instantiate(zombies[Random.Range(0,3)]);
+		GameObject 		zombie = Instantiate(zombies[Random.Range(0,3)]);
 		
 		zombie.transform.parent 			= transform;
 		zombie.transform.localPosition 		= new Vector3(0, 0, 0);
@@ -206,7 +206,7 @@ public class ZombieAI : MonoBehaviour
 
 	public void createHealthBar()
 	{
-		GameObject 		healthBarTemp = (GameObject)Instantiate(healthBar);
+		GameObject 		healthBarTemp = Instantiate(healthBar);
 
 		healthBarTemp.transform.parent 			= transform.GetChild(0).transform;
 		healthBarTemp.transform.localPosition 	= new Vector3(0, 2.1f, 0);
@@ -329,7 +329,7 @@ public class ZombieAI : MonoBehaviour
 
         if(headshotParent)
         { 
-            GameObject 		headshotTemp = (GameObject)Instantiate(headshotText, headshotParent.transform.GetChild(0).transform.position, Quaternion.identity);
+            GameObject 		headshotTemp = Instantiate(headshotText, headshotParent.transform.GetChild(0).transform.position, Quaternion.identity);
 
             headshotTemp.transform.parent = headshotParent.transform;
             headshotTemp.SetActive(true);
