@@ -115,8 +115,8 @@ public class GamePlay : MonoBehaviour
             }
             
             
-                medicsXtext.text = ("x " + PlayerPrefs.GetInt("MedicsBox")).ToString();
-                medicsText.text = ("x " + PlayerPrefs.GetInt("MedicsBox")).ToString();
+                medicsXtext.text = "x " + PlayerPrefs.GetInt("MedicsBox");
+                medicsText.text = "x " + PlayerPrefs.GetInt("MedicsBox");
                 
                 control.transform.GetChild(0).gameObject.SetActive(true);
                 otherScreen.SetActive(false);
@@ -141,7 +141,7 @@ public class GamePlay : MonoBehaviour
             { menuSound.GetComponent<AudioSource>().Pause(); }
             //Free mode Code
                 parentGameonject = new GameObject("ParentGameonject");
-                medicsXtext.text = ("x " + PlayerPrefs.GetInt("MedicsBox")).ToString();
+                medicsXtext.text = "x " + PlayerPrefs.GetInt("MedicsBox");
 
                 // True lets the low-health check fire once. Update then clears it so the sound and
                 // button don't repeat every frame while health stays low.
@@ -203,7 +203,7 @@ public class GamePlay : MonoBehaviour
 
         if (!GameConstant.isEnd)
         {
-            medicsText.text = ("x " + PlayerPrefs.GetInt("MedicsBox")).ToString();
+            medicsText.text = "x " + PlayerPrefs.GetInt("MedicsBox");
             // Example: 100 hit points against a divider of 200 gives a half-filled bar.
             lifeImage.fillAmount = playerScript.hitPoints / playerLifeDivider;
 
@@ -439,7 +439,7 @@ public class GamePlay : MonoBehaviour
             //Google Analytics
             gA.LogEvent("Game Play", "Medic Used", "From Game Play", 1);
             PlayerPrefs.SetInt("MedicsBox", (PlayerPrefs.GetInt("MedicsBox") - 1));
-            medicsXtext.text = ("x " + PlayerPrefs.GetInt("MedicsBox")).ToString();
+            medicsXtext.text = "x " + PlayerPrefs.GetInt("MedicsBox");
             playerScript.hitPoints = 200;
             HealthRefilSound.Play();
             lifeRefilButtonChecker = true;
@@ -468,7 +468,7 @@ public class GamePlay : MonoBehaviour
     {
         buttonClick.Play();
         Time.timeScale = 1;
-        medicsXtext.text = ("x " + PlayerPrefs.GetInt("MedicsBox")).ToString();
+        medicsXtext.text = "x " + PlayerPrefs.GetInt("MedicsBox");
         noMoreMedicsStatement.SetActive(false);
         gameplayStore.SetActive(false);
 
