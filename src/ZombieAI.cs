@@ -446,7 +446,7 @@ public class ZombieAI : MonoBehaviour
 			}
 			else if(targetDist < attackRange)
 			{
-				if(Mathf.Abs(FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().leanAmt) > 0.1f && targetDist > 2f && target == target && heardPlayer)
+				if(Mathf.Abs(FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().leanAmt) > 0.1f && targetDist > 2f && heardPlayer)
 				{
 					targetEyeHeight = 0;
 				}
@@ -455,7 +455,6 @@ public class ZombieAI : MonoBehaviour
 					if(target == FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().gameObject)
 					{
 						targetEyeHeight = FPSPlayerComponent.GetComponent<FPSRigidBodyWalker>().capsule.height*0.25f;
-						target = target;
 					}
 				}
 			}
