@@ -73,9 +73,6 @@ public class LevelSelection : MonoBehaviour
 
     public void OnClickSelect()
     {
-        string label = "Level " + GameConstant.SelectedLevel;
-        long value = GameConstant.SelectedLevel;
-
         buttonClick.Play();
         // The level scene is assumed to follow this one in the build order.
         LoadNextScene();
