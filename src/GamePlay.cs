@@ -602,14 +602,14 @@ public class GamePlay : MonoBehaviour
         // previous spawn point unchanged.
         for (int i=0; i < freeModePositions.transform.GetChild(freeModeRand).childCount; i++)
         {
-            GameObject firstEnemyTarget = freeModePositions.transform.GetChild(freeModeRand).transform.GetChild(i).gameObject;
+            GameObject spawnPoint = freeModePositions.transform.GetChild(freeModeRand).transform.GetChild(i).gameObject;
 
-            float distanceTarget = (firstEnemyTarget.transform.position - playerTransform.transform.position).sqrMagnitude;
+            float distanceTarget = (spawnPoint.transform.position - playerTransform.transform.position).sqrMagnitude;
 
             if (distanceTarget > lastDist)
             {
                 lastDist = distanceTarget;
-                freeModeSpawningPosition = firstEnemyTarget.transform;
+                freeModeSpawningPosition = spawnPoint.transform;
 
             }
         }
